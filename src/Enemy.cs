@@ -1,0 +1,7 @@
+namespace DandD_text_game
+{
+    class Enemy
+    {
+        public int enemyHealth = 10;
+    }
+}
