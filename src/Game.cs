@@ -29,23 +29,25 @@ namespace DandD_text_game
 
         public static void Main()
 		{
-			Console.SetWindowSize(85, 45);
-			Console.BufferWidth = 85;
-			Console.BufferHeight = 45;
+			if (OperatingSystem.IsWindows())
+			{
+				Console.SetWindowSize(85, 45);
+				Console.BufferWidth = 85;
+				Console.BufferHeight = 45;
+			}
 
             MainMenu mm = new MainMenu();
             
 			while (startmessage)
 			{
 				mm.startmessage();;
+				MainMenu.minlevels = 3;
+				MainMenu.maxlevels = 10;
 				menu = true;
 				while (menu)
 				{
 					if (MainMenu.selection == 1)
 					{
-						MainMenu.minlevels = 3;
-						MainMenu.maxlevels = 10;
-
 						Console.Clear();
 						Game l = new Game();
 						l.GenerateLevel();
@@ -505,11 +507,11 @@ namespace DandD_text_game
                             break;
                         case 5:
                             if (x == Player.positionx && z == Player.positionz) { Console.BackgroundColor = ConsoleColor.DarkYellow; Drawplayer(); }
-                            else { Console.ForegroundColor = ConsoleColor.Yellow; Console.BackgroundColor = ConsoleColor.Gray; Console.Write('\u0018'); Console.ResetColor(); }
+                            else { Console.ForegroundColor = ConsoleColor.Yellow; Console.BackgroundColor = ConsoleColor.Gray; Console.Write("↑"); Console.ResetColor(); }
                             break;
                         case 6:
                             if (x == Player.positionx && z == Player.positionz) { Console.BackgroundColor = ConsoleColor.DarkYellow; Drawplayer(); }
-                            else { Console.ForegroundColor = ConsoleColor.DarkYellow; Console.BackgroundColor = ConsoleColor.Gray; Console.Write('\u0019'); Console.ResetColor(); }
+                            else { Console.ForegroundColor = ConsoleColor.DarkYellow; Console.BackgroundColor = ConsoleColor.Gray; Console.Write("↓"); Console.ResetColor(); }
                             break;
                         case 7:
                             if (x == Player.positionx && z == Player.positionz) { Console.BackgroundColor = ConsoleColor.DarkRed; Drawplayer(); }
@@ -517,19 +519,19 @@ namespace DandD_text_game
                             break;
                         case 8:
                             if (x == Player.positionx && z == Player.positionz) { Console.BackgroundColor = ConsoleColor.Yellow; Drawplayer(); }
-                            else { Console.ForegroundColor = ConsoleColor.Yellow; Console.BackgroundColor = ConsoleColor.Gray; Console.Write('\u0004'); Console.ResetColor(); }
+                            else { Console.ForegroundColor = ConsoleColor.Yellow; Console.BackgroundColor = ConsoleColor.Gray; Console.Write("♦"); Console.ResetColor(); }
                             break;
                         case 9:
                             if (x == Player.positionx && z == Player.positionz) { Console.BackgroundColor = ConsoleColor.DarkBlue; Drawplayer(); }
-                            else { Console.ForegroundColor = ConsoleColor.DarkBlue; Console.BackgroundColor = ConsoleColor.Gray; Console.Write('\u0001'); Console.ResetColor(); }
+                            else { Console.ForegroundColor = ConsoleColor.DarkBlue; Console.BackgroundColor = ConsoleColor.Gray; Console.Write("☺"); Console.ResetColor(); }
                             break;
                         case 90:
                             if (x == Player.positionx && z == Player.positionz) { Console.BackgroundColor = ConsoleColor.Cyan; Drawplayer(); }
-                            else { Console.ForegroundColor = ConsoleColor.Cyan; Console.BackgroundColor = ConsoleColor.Gray; Console.Write('\u000C'); Console.ResetColor(); }
+                            else { Console.ForegroundColor = ConsoleColor.Cyan; Console.BackgroundColor = ConsoleColor.Gray; Console.Write("♀"); Console.ResetColor(); }
                             break;
                         case 900:
                             if (x == Player.positionx && z == Player.positionz) { Console.BackgroundColor = ConsoleColor.DarkYellow; Drawplayer(); }
-                            else { Console.ForegroundColor = ConsoleColor.DarkYellow; Console.BackgroundColor = ConsoleColor.Gray; Console.Write('\u001D'); Console.ResetColor(); }
+                            else { Console.ForegroundColor = ConsoleColor.DarkYellow; Console.BackgroundColor = ConsoleColor.Gray; Console.Write("↔"); Console.ResetColor(); }
                             break;
                         case 10:
                             if (x == Player.positionx && z == Player.positionz) { Console.BackgroundColor = ConsoleColor.Red; Drawplayer(); }
@@ -651,7 +653,7 @@ namespace DandD_text_game
             if (Player.health > 66) { Console.ForegroundColor = ConsoleColor.DarkGreen; }
             if (Player.health > 33 && Player.health <= 66) { Console.ForegroundColor = ConsoleColor.Yellow; }
             if (Player.health <= 33) { Console.ForegroundColor = ConsoleColor.Red; }
-            Console.Write('\u0002');
+            Console.Write("☻");
             Console.ResetColor();
         }
 

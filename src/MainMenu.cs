@@ -644,7 +644,7 @@ namespace DandD_text_game
             // the 45 rows used otherwise; the end of the method undoes all three settings.
             Game.consolemessageheightbottom = 80;
             Game.currenttextcursorposition = 45;
-            Console.BufferHeight = 80;
+            if (OperatingSystem.IsWindows()) { Console.BufferHeight = 80; }
             // The divider is printed on row 44, directly above the first prompt.
             Console.SetCursorPosition(0,Game.currenttextcursorposition-1);
             Game.setcoursorpositionfortext(1);
@@ -944,7 +944,7 @@ namespace DandD_text_game
                 Console.Clear();
                 
                 Game.consolemessageheightbottom = 45;
-                Console.BufferHeight = 45;
+                if (OperatingSystem.IsWindows()) { Console.BufferHeight = 45; }
                 Game.currenttextcursorposition = 23;
                 // finished is set false unconditionally, so the outer loop body always runs
                 // exactly once.

@@ -55,7 +55,7 @@ namespace DandD_text_game
         public static int bootsdefense = 0;
         public static int bodydefense = 0;
 
-        public static void AquireItem(string name, int stats, Boolean equipped)
+        public static void AquireItem(string name, int stats, Boolean equipped = false)
         {//This function adds various items to the inventory.
 
             inventorystats.Add(stats);
