@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
@@ -21,7 +22,7 @@ namespace DandD_text_game.Tests
         public static void Main(string[] args)
         {
             string[] name = args[0].Split('.');
-            typeof(Pty).Assembly.GetType("DandD_text_game.Tests." + name[0]).GetMethod(name[1]).Invoke(null, null);
+            typeof(Pty).Assembly.GetType("DandD_text_game.Tests." + name[0]).GetMethod(name[1], BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Invoke(null, null);
             PrintState();
         }
 
@@ -30,43 +31,51 @@ namespace DandD_text_game.Tests
         public static (string Screen, int ExitCode) Run(string scenario, params string[] steps)
         {
             string dll = scenario == null ? typeof(Game).Assembly.Location : typeof(Pty).Assembly.Location;
-            var psi = new ProcessStartInfo("script") { RedirectStandardInput = true, RedirectStandardOutput = true, StandardOutputEncoding = Encoding.UTF8 };
+            var psi = new ProcessStartInfo("script") { RedirectStandardInput = true, RedirectStandardOutput = true };
             foreach (string a in new[] { "-qec", $"stty rows 45 cols 85; exec dotnet {dll} {scenario}", "/dev/null" })
                 psi.ArgumentList.Add(a);
             psi.Environment["TERM"] = "xterm";
             using var p = Process.Start(psi);
             var output = new StringBuilder();
+            Stream stdout = p.StandardOutput.BaseStream;
             var reader = new Thread(() =>
             {
-                var buffer = new char[4096];
+                var bytes = new byte[4096];
+                var chars = new char[4096];
+                Decoder utf8 = Encoding.UTF8.GetDecoder();
                 int n;
-                while ((n = p.StandardOutput.Read(buffer, 0, buffer.Length)) > 0)
-                    lock (output) output.Append(buffer, 0, n);
+                while ((n = stdout.Read(bytes, 0, bytes.Length)) > 0)
+                    lock (output) output.Append(chars, 0, utf8.GetChars(bytes, 0, n, chars, 0));
             });
             reader.Start();
-            int seen = 0;
-            foreach (string step in steps)
+            try
             {
-                if (step.StartsWith("~"))
+                int seen = 0;
+                foreach (string step in steps)
                 {
-                    var until = DateTime.Now.AddSeconds(60);
-                    while (Text(output).IndexOf(step.Substring(1), seen, StringComparison.Ordinal) < 0 && DateTime.Now < until && !p.HasExited)
-                        Thread.Sleep(50);
-                    int at = Text(output).IndexOf(step.Substring(1), seen, StringComparison.Ordinal);
-                    Assert.True(at >= 0, "never shown: " + step.Substring(1) + "\n" + Text(output));
-                    seen = at + 1;
+                    if (step.StartsWith("~"))
+                    {
+                        var until = DateTime.Now.AddSeconds(30);
+                        while (Text(output).IndexOf(step.Substring(1), seen, StringComparison.Ordinal) < 0 && DateTime.Now < until && !p.HasExited)
+                            Thread.Sleep(50);
+                        int at = Text(output).IndexOf(step.Substring(1), seen, StringComparison.Ordinal);
+                        Assert.True(at >= 0, "never shown: " + step.Substring(1) + "\n" + Text(output));
+                        seen = at + 1;
+                    }
+                    else
+                    {
+                        Thread.Sleep(250);
+                        p.StandardInput.Write(step);
+                        p.StandardInput.Flush();
+                    }
                 }
-                else
-                {
-                    Thread.Sleep(250);
-                    p.StandardInput.Write(step);
-                    p.StandardInput.Flush();
-                }
+                Assert.True(p.WaitForExit(30000), "still running:\n" + Text(output));
             }
-            bool ended = p.WaitForExit(30000);
-            if (!ended) p.Kill(true);
-            reader.Join();
-            Assert.True(ended, "still running:\n" + Text(output));
+            finally
+            {
+                if (!p.HasExited) p.Kill(true);
+                reader.Join();
+            }
             return (Text(output), p.ExitCode);
         }
 
