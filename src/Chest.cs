@@ -58,7 +58,7 @@ namespace DandD_text_game
                 }
             }
 
-            if (randgold > armorchance && randgold < armorchance + swordchance)
+            if (randgold >= armorchance && randgold < armorchance + swordchance)
             {
                 int powerofsword = random.Next(0, Player.wisdom);
                 Console.SetCursorPosition(0, Game.currenttextcursorposition);
@@ -67,7 +67,7 @@ namespace DandD_text_game
                 Player.AquireItem("Sword", powerofsword);
             }
 
-            if(randgold > armorchance + swordchance)
+            if(randgold >= armorchance + swordchance)
                 GiveGold();
         }
 
