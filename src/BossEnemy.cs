@@ -43,7 +43,10 @@ namespace DandD_text_game
             while (enemyHealth > 0)
             {
                 if (Player.health <= 0)
+                {
                     Player.Die();
+                    return;
+                }
                 enemyHealth -= Player.Attack();
                 int enemyhitchance = random.Next(5, Player.wisdom - 15);
                 Console.SetCursorPosition(0, Game.currenttextcursorposition);

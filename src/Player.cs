@@ -1047,7 +1047,7 @@ namespace DandD_text_game
                     }
                 }
 
-                if(Player.health <= 0)
+                if(Player.health <= 0 && quit == false)
                 {
                     Die();
                 }

@@ -193,7 +193,10 @@ namespace DandD_text_game
             while (enemyHealth > 0)
             {
                 if (Player.health <= 0)
+                {
                     Player.Die();
+                    return;
+                }
                 enemyHealth -= Player.Attack();
                 int enemyhitchance = random.Next(0, attackdammage);
                 if (MainMenu.selection == 3 || MainMenu.selection == 4)

@@ -88,6 +88,18 @@ namespace DandD_text_game.Tests
         }
 
         [Fact]
+        public void An_item_from_a_chest_arrives_unequipped()
+        {
+            Lay(3, 0, 8);
+            Player.ClearInventory();
+            Player.wisdom = 10;
+            for (int i = 0; i < 200 && Player.inventorynames.Count == 0; i++)
+                Capture("", () => new Chest().chestuse());
+
+            Assert.False(Assert.Single(Player.inventoryequiped));
+        }
+
+        [Fact]
         public void The_merchant_sells_max_health_for_100_gold_and_buys_items_and_potions()
         {
             var (screen, _) = Run("ExtendedTests.Merchant", "~Level:", "f", "~Sell items:", Enter, "~Max health increased to 110",

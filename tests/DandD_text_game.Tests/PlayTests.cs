@@ -68,6 +68,15 @@ namespace DandD_text_game.Tests
             Game.Main();
         }
 
+        internal static void DeathInFight()
+        {
+            Lay(3, 0, 1, 4);
+            Player.health = 1;
+            Player.wisdom = 51;
+            Play();
+            Game.Main();
+        }
+
         internal static void Trap()
         {
             Lay(1, 0, 1, 10);
@@ -224,6 +233,16 @@ namespace DandD_text_game.Tests
 
             Assert.Equal("0", State(screen, "health", first: true));
             Assert.Equal(("100", "0,0", ""), (State(screen, "health"), State(screen, "potions"), State(screen, "items")));
+        }
+
+        [Fact]
+        public void A_player_killed_in_a_fight_sees_one_death_screen_and_goes_back_to_the_title_menu()
+        {
+            var (screen, code) = Run("PlayTests.DeathInFight", "~Level:", "d", "~press 1 to escape", "2\r", "~ANNOUNCE YOUR DEATH", "\r",
+                "~Quit:", Down, Down, Enter);
+
+            Assert.Single(Regex.Matches(screen, "ANNOUNCE YOUR DEATH"));
+            Assert.Equal(0, code);
         }
 
         [Fact]
