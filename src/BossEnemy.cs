@@ -48,6 +48,8 @@ namespace DandD_text_game
                     return;
                 }
                 enemyHealth -= Player.Attack();
+                if (enemyHealth <= 0)
+                    break;
                 int enemyhitchance = random.Next(5, Player.wisdom - 15);
                 Console.SetCursorPosition(0, Game.currenttextcursorposition);
                 Game.setcoursorpositionfortext(1);

@@ -167,6 +167,7 @@ namespace DandD_text_game
                 }
             }
 
+            int oldpotionchance = potionchance; int oldenemychance = enemychance;
             if (MainMenu.selection == 3)
             {
                 potionchance = 20;
@@ -186,7 +187,7 @@ namespace DandD_text_game
                 {
                     int temp2 = r.Next(0, 101);
                     if (temp2 < potionchance) { array[newx, newy, newz] = 3; potions++; }
-                    if (temp2 > potionchance && temp2 < enemychance + potionchance)
+                    if (temp2 >= potionchance && temp2 < enemychance + potionchance)
                     {
                         int r1 = r.Next(0, 100);
                         if (r1 <= 50) { array[newx, newy, newz] = 4; }
@@ -195,30 +196,30 @@ namespace DandD_text_game
 
                         enemies++;
                     }
-                    if (temp2 > enemychance + potionchance)
+                    if (temp2 >= enemychance + potionchance)
                     {                     
                         if (MainMenu.selection == 3) //Difficulty character so put everything else in
                         {
-                            if (temp2 > enemychance + potionchance && temp2 < enemychance + potionchance + npcchance)
+                            if (temp2 >= enemychance + potionchance && temp2 < enemychance + potionchance + npcchance)
                             {
                                 int r2 = r.Next(0, 100);
                                 if (r2 <= 33) { array[newx, newy, newz] = 9; }
                                 if (r2 > 33 && r2 <= 66) { array[newx, newy, newz] = 90; }
                                 if (r2 > 66) { array[newx, newy, newz] = 900; }
                             }
-                            if (temp2 > enemychance + potionchance + npcchance
+                            if (temp2 >= enemychance + potionchance + npcchance
                                 && temp2 < enemychance + potionchance + npcchance + chestchance)
                             {
                                 array[newx, newy, newz] = 8;
                             }
 
-                            if (temp2 > enemychance + potionchance + npcchance + chestchance
+                            if (temp2 >= enemychance + potionchance + npcchance + chestchance
                                 && temp2 < enemychance + potionchance + npcchance + chestchance + trapchance)
                             {
                                 array[newx, newy, newz] = 10;
                             }
 
-                            if (temp2 > enemychance + potionchance + npcchance + chestchance + trapchance)
+                            if (temp2 >= enemychance + potionchance + npcchance + chestchance + trapchance)
                             {
                                 array[newx, newy, newz] = 2;
                             }
@@ -232,6 +233,7 @@ namespace DandD_text_game
                 }
                 else { k++; }
             }
+            potionchance = oldpotionchance; enemychance = oldenemychance;
 
 
             //Fill the rest with corridors
@@ -810,6 +812,7 @@ namespace DandD_text_game
                 }
             }
 
+            int oldpotionchance = potionchance; int oldenemychance = enemychance;
             potionchance = 20;
             enemychance = 40;
             int items = 0;
@@ -825,7 +828,7 @@ namespace DandD_text_game
                     int temp = r.Next(0, 101);
 
                     if (temp < potionchance) { array[newx, newy, newz] = 3; potions++; }
-                    if (temp > potionchance && temp < enemychance + potionchance)
+                    if (temp >= potionchance && temp < enemychance + potionchance)
                     {
                         int r1 = r.Next(0, 100);
                         if (r1 <= 50) { array[newx, newy, newz] = 4; }
@@ -834,30 +837,30 @@ namespace DandD_text_game
 
                         enemies++;
                     }
-                    if (temp > enemychance + potionchance)
+                    if (temp >= enemychance + potionchance)
                     {
                         if (MainMenu.selection == 4)
                         {
-                            if (temp > enemychance + potionchance && temp < enemychance + potionchance + npcchance)
+                            if (temp >= enemychance + potionchance && temp < enemychance + potionchance + npcchance)
                             {
                                 int r2 = r.Next(0, 100);
                                 if (r2 <= 33) { array[newx, newy, newz] = 9; }
                                 if (r2 > 33 && r2 <= 66) { array[newx, newy, newz] = 90; }
                                 if (r2 > 66) { array[newx, newy, newz] = 900; }
                             }
-                            if (temp > enemychance + potionchance + npcchance
+                            if (temp >= enemychance + potionchance + npcchance
                                 && temp < enemychance + potionchance + npcchance + chestchance)
                             {
                                 array[newx, newy, newz] = 8;
                             }
 
-                            if (temp > enemychance + potionchance + npcchance + chestchance
+                            if (temp >= enemychance + potionchance + npcchance + chestchance
                                 && temp < enemychance + potionchance + npcchance + chestchance + trapchance)
                             {
                                 array[newx, newy, newz] = 10;
                             }
 
-                            if (temp > enemychance + potionchance + npcchance + chestchance + trapchance)
+                            if (temp >= enemychance + potionchance + npcchance + chestchance + trapchance)
                             {
                                 array[newx, newy, newz] = 2;
                             }
@@ -871,6 +874,7 @@ namespace DandD_text_game
                 }
                 else { k++; }
             }
+            potionchance = oldpotionchance; enemychance = oldenemychance;
 
             //Add hidden rooms
             int k2 = 0;

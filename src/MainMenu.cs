@@ -797,11 +797,10 @@ namespace DandD_text_game
                     if (input == "0") { minrooms = 50; maxrooms = 500; commandlooped = true; Game.menu = false; }
                     else
                     {
-                        // TryParse serves only as a numeric check here; its out value lands in
-                        // Game.potionchance, which the potion question below sets again, and the
-                        // room count itself is read with Convert.ToInt32, which accepts the same
-                        // text once TryParse has succeeded.
-                        Boolean check = Int32.TryParse(input, out Game.potionchance);
+                        // TryParse serves only as a numeric check here; the room count itself
+                        // is read with Convert.ToInt32, which accepts the same text once TryParse
+                        // has succeeded.
+                        Boolean check = Int32.TryParse(input, out _);
                         if (check == false)
                         {
 

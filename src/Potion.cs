@@ -14,7 +14,7 @@ namespace DandD_text_game
                 Random random = new Random();
 
                 int potionType = random.Next(0, 101);
-                int potionsFound = random.Next(1, 4);
+                int potionsFound = random.Next(1, Math.Min(4, 21 - Player.healthPotionAmount - Player.staminaPotionAmount));
 
                 if (potionType < healthPotionChance)
                 {

@@ -10,11 +10,12 @@ namespace DandD_text_game
         public static void Move()
         {
             Random random = new Random();
+            int[,,] before = (int[,,])Game.array.Clone();
             for (int x = 1; x < MainMenu.xmax-1; x++)
             {
                 for (int z = 1; z < MainMenu.zmax-1; z++)
                 {
-                    if (Game.array[x, Player.positiony, z] == 4 || Game.array[x, Player.positiony, z] == 40||Game.array[x, Player.positiony, z] == 400)
+                    if (before[x, Player.positiony, z] == 4 || before[x, Player.positiony, z] == 40||before[x, Player.positiony, z] == 400)
                     {
                         switch (random.Next(1, 12))
                         {
@@ -198,6 +199,8 @@ namespace DandD_text_game
                     return;
                 }
                 enemyHealth -= Player.Attack();
+                if (enemyHealth <= 0)
+                    break;
                 int enemyhitchance = random.Next(0, attackdammage);
                 if (MainMenu.selection == 3 || MainMenu.selection == 4)
                     enemyhitchance -= Player.defense / 10;

@@ -162,6 +162,13 @@ namespace DandD_text_game.Tests
                 Assert.Contains("You are getting attacked by a " + enemy + ".", screen);
             Assert.Equal("1,4,1,2,1,2", State(screen, "row"));
             Assert.Equal("61", State(screen, "wisdom"));
+
+            Lay(1, 0, 4);
+            Player.health = 1;
+            string fight = Capture("", () => new SmallEnemy { enemyHealth = 1 }.fight());
+            Assert.DoesNotContain("Enemy deals", fight);
+            Assert.DoesNotContain("The enemy attack missed you.", fight);
+            Assert.Equal(2, Game.array[10, 0, 10]);
         }
 
         [Fact]
@@ -188,7 +195,7 @@ namespace DandD_text_game.Tests
             Player.ispoisoned = false;
             Player.poisonresistance = -1;
             Lay(3, 0, 40);
-            Assert.Contains("You were poisoned by the spider.", Capture("", () => new SmallEnemy { enemyHealth = 1 }.fight()));
+            Assert.Contains("You were poisoned by the spider.", Capture("", () => new SmallEnemy { enemyHealth = 300 }.fight()));
             Assert.True(Player.ispoisoned);
 
             Lay(3, 0, 400);
@@ -212,6 +219,19 @@ namespace DandD_text_game.Tests
                 "~Quit:", Up, Enter);
 
             Assert.Equal(0, code);
+
+            Lay(1, 2, 7);
+            Player.wisdom = 20;
+            Player.health = 1;
+            string fight = Capture("\n", () => new BossEnemy { enemyHealth = 1 }.fight());
+            Assert.Contains("YOU DEFEATED THE DRAGON", fight);
+            Assert.DoesNotContain("Dragon deals", fight);
+
+            Player.wisdom = 20;
+            Player.health = 1;
+            fight = Capture("\n", () => new BossEnemy { enemyHealth = 1000 }.fight());
+            Assert.Single(Regex.Matches(fight, "ANNOUNCE YOUR DEATH"));
+            Assert.DoesNotContain("YOU DEFEATED THE DRAGON", fight);
         }
 
         [Fact]
