@@ -40,7 +40,7 @@ namespace DandD_text_game
             
 			while (startmessage)
 			{
-				mm.startmessage();;
+				mm.startmessage();
 				MainMenu.minlevels = 3;
 				MainMenu.maxlevels = 10;
 				menu = true;
@@ -96,7 +96,6 @@ namespace DandD_text_game
         public void GenerateLevel()
         {
             Random r = new Random();
-            MainMenu mm = new MainMenu();
 
             MainMenu.maxlevels = r.Next(MainMenu.minlevels, MainMenu.maxlevels);
             startpointx = MainMenu.xmax / 2; startpointz = MainMenu.zmax / 2;
@@ -401,7 +400,6 @@ namespace DandD_text_game
         public static void drawlevel()
         {
             clearlevel();
-            MainMenu m = new MainMenu();
 
             Console.SetCursorPosition(0, 0);
             for (int x = 0; x < MainMenu.xmax; x++)
@@ -644,7 +642,6 @@ namespace DandD_text_game
 
         public static void clearlevel()
         {
-            MainMenu m = new MainMenu();
             Console.SetCursorPosition(0, 0);
             for (int x = 0; x < MainMenu.xmax; x++)
             { Console.WriteLine(" "); }

@@ -374,7 +374,7 @@ namespace DandD_text_game
                 Nw("#", 2, true);
                 Nw(" ", 5, false);
                 Nw("#", 2, true);
-                Console.WriteLine(" ", false);
+                Console.WriteLine(" ");
                 Nw(" ", 5, false);
                 Nw("#", 2, true);
                 Nw(" ", 5, false);
