@@ -78,7 +78,7 @@ namespace DandD_text_game
             if(Player.wisdom > 0)
                 goldfound = random.Next(mingoldgain, Player.wisdom);
             else
-                goldfound = 1;
+                goldfound = mingoldgain;
             Player.gold += goldfound;
             Console.SetCursorPosition(0, Game.currenttextcursorposition);
             Game.setcoursorpositionfortext(1);

@@ -944,7 +944,7 @@ namespace DandD_text_game
                 
                 Game.consolemessageheightbottom = 45;
                 if (OperatingSystem.IsWindows()) { Console.BufferHeight = 45; }
-                Game.currenttextcursorposition = 23;
+                Game.currenttextcursorposition = Game.consolemessageheighttop;
                 // finished is set false unconditionally, so the outer loop body always runs
                 // exactly once.
                 finished = false;

@@ -164,7 +164,7 @@ namespace DandD_text_game
                         case 1:
                             if(Player.gold >= healthandstaminacost)
                             {
-                                Player.gold -= 100;
+                                Player.gold -= healthandstaminacost;
                                 Player.maxhealth += 10;
                                 Player.health += 10;
                                 Console.WriteLine("Max health increased to " + Player.maxhealth);
@@ -180,7 +180,7 @@ namespace DandD_text_game
                         case 2:
                             if (Player.gold >= healthandstaminacost)
                             {
-                                Player.gold -= 100;
+                                Player.gold -= healthandstaminacost;
                                 Player.maxstamina += 10;
                                 Player.stamina += 10;
                                 Console.WriteLine("Max stamina increased to " + Player.maxstamina);
@@ -199,7 +199,7 @@ namespace DandD_text_game
                                 {
                                     Console.WriteLine("Your sword will now heal you a little health every time you hit.");
                                     Player.vampsword = true;
-                                    Player.gold -= 500;
+                                    Player.gold -= upgradescost;
                                 }
                                 else
                                 {
@@ -216,7 +216,7 @@ namespace DandD_text_game
                                 {
                                     Console.WriteLine("All traps will now be diplayed on the map.");
                                     Player.trapsvisible = true;
-                                    Player.gold -= 500;
+                                    Player.gold -= upgradescost;
                                 }
                                 else
                                 {
@@ -233,7 +233,7 @@ namespace DandD_text_game
                                 {
                                     Console.WriteLine("All hidden rooms will now be diplayed on the map.");
                                     Player.hiddenroomsvisible = true;
-                                    Player.gold -= 500;
+                                    Player.gold -= upgradescost;
                                 }
                                 else
                                 {
@@ -248,7 +248,7 @@ namespace DandD_text_game
                             {
                                 if (Player.gold >= healthandstaminacost)
                                 {
-                                    Player.gold -= 100;
+                                    Player.gold -= healthandstaminacost;
                                     Player.poisonresistance += 10;
                                     Console.WriteLine("Chance of getting poisoned reduced by 10%");
                                 }
