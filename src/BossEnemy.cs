@@ -50,11 +50,11 @@ namespace DandD_text_game
                 enemyHealth -= Player.Attack();
                 if (enemyHealth <= 0)
                     break;
-                int enemyhitchance = random.Next(5, Player.wisdom - 15);
+                int enemydamage = random.Next(5, Player.wisdom - 15);
                 Console.SetCursorPosition(0, Game.currenttextcursorposition);
                 Game.setcoursorpositionfortext(1);
-                Console.WriteLine("Dragon deals " + enemyhitchance + " damage to you.");
-                Player.health -= enemyhitchance;
+                Console.WriteLine("Dragon deals " + enemydamage + " damage to you.");
+                Player.health -= enemydamage;
             }
             enemyDeath();
         }

@@ -10,9 +10,9 @@ namespace DandD_text_game
         public void chestuse()
         {
             Random random = new Random();
-            int randgold = random.Next(0, 101);
+            int chestroll = random.Next(0, 101);
             
-            if (randgold < armorchance)
+            if (chestroll < armorchance)
             {
                 
                 int powerofitems = random.Next(0, Player.wisdom);
@@ -58,7 +58,7 @@ namespace DandD_text_game
                 }
             }
 
-            if (randgold >= armorchance && randgold < armorchance + swordchance)
+            if (chestroll >= armorchance && chestroll < armorchance + swordchance)
             {
                 int powerofsword = random.Next(0, Player.wisdom);
                 Console.SetCursorPosition(0, Game.currenttextcursorposition);
@@ -67,7 +67,7 @@ namespace DandD_text_game
                 Player.AquireItem("Sword", powerofsword);
             }
 
-            if(randgold >= armorchance + swordchance)
+            if(chestroll >= armorchance + swordchance)
                 GiveGold();
         }
 

@@ -154,15 +154,15 @@ namespace DandD_text_game
             Console.WriteLine("Kill the dragon on the top floor to win.");
 
             //Dragon spawn
-            bool temp = false;
-            while (!temp)
+            bool dragonplaced = false;
+            while (!dragonplaced)
             {
                 int newx = r.Next(1, MainMenu.xmax - 1); int newz = r.Next(1, MainMenu.zmax - 1);
                 int newy = MainMenu.maxlevels - 2;
                 if (array[newx, newy, newz] == 2)
                 {
                     array[newx, newy, newz] = 7;
-                    temp = true;
+                    dragonplaced = true;
                 }
             }
 
@@ -177,48 +177,48 @@ namespace DandD_text_game
             int items = 0;
             int potions = 0;
             int enemies = 0;
-            int k = 0;
-            while (items < totalnumberofrooms - MainMenu.maxlevels && k < 100000)
+            int failedattempts = 0;
+            while (items < totalnumberofrooms - MainMenu.maxlevels && failedattempts < 100000)
             {
                 int newx = r.Next(itemseperation, MainMenu.xmax - itemseperation); int newz = r.Next(itemseperation, MainMenu.zmax - itemseperation);
                 int newy = r.Next(0, MainMenu.maxlevels - 1);
                 if (array[newx, newy, newz] == 2 && areaclear(itemseperation, newx, newy, newz))
                 {
-                    int temp2 = r.Next(0, 101);
-                    if (temp2 < potionchance) { array[newx, newy, newz] = 3; potions++; }
-                    if (temp2 >= potionchance && temp2 < enemychance + potionchance)
+                    int roomroll = r.Next(0, 101);
+                    if (roomroll < potionchance) { array[newx, newy, newz] = 3; potions++; }
+                    if (roomroll >= potionchance && roomroll < enemychance + potionchance)
                     {
-                        int r1 = r.Next(0, 100);
-                        if (r1 <= 50) { array[newx, newy, newz] = 4; }
-                        if (r1 > 50 && r1 < 75) { array[newx, newy, newz] = 40; }
-                        if (r1 >= 75) { array[newx, newy, newz] = 400; }
+                        int enemytype = r.Next(0, 100);
+                        if (enemytype <= 50) { array[newx, newy, newz] = 4; }
+                        if (enemytype > 50 && enemytype < 75) { array[newx, newy, newz] = 40; }
+                        if (enemytype >= 75) { array[newx, newy, newz] = 400; }
 
                         enemies++;
                     }
-                    if (temp2 >= enemychance + potionchance)
+                    if (roomroll >= enemychance + potionchance)
                     {                     
                         if (MainMenu.selection == 3) //Difficulty character so put everything else in
                         {
-                            if (temp2 >= enemychance + potionchance && temp2 < enemychance + potionchance + npcchance)
+                            if (roomroll >= enemychance + potionchance && roomroll < enemychance + potionchance + npcchance)
                             {
-                                int r2 = r.Next(0, 100);
-                                if (r2 <= 33) { array[newx, newy, newz] = 9; }
-                                if (r2 > 33 && r2 <= 66) { array[newx, newy, newz] = 90; }
-                                if (r2 > 66) { array[newx, newy, newz] = 900; }
+                                int npctype = r.Next(0, 100);
+                                if (npctype <= 33) { array[newx, newy, newz] = 9; }
+                                if (npctype > 33 && npctype <= 66) { array[newx, newy, newz] = 90; }
+                                if (npctype > 66) { array[newx, newy, newz] = 900; }
                             }
-                            if (temp2 >= enemychance + potionchance + npcchance
-                                && temp2 < enemychance + potionchance + npcchance + chestchance)
+                            if (roomroll >= enemychance + potionchance + npcchance
+                                && roomroll < enemychance + potionchance + npcchance + chestchance)
                             {
                                 array[newx, newy, newz] = 8;
                             }
 
-                            if (temp2 >= enemychance + potionchance + npcchance + chestchance
-                                && temp2 < enemychance + potionchance + npcchance + chestchance + trapchance)
+                            if (roomroll >= enemychance + potionchance + npcchance + chestchance
+                                && roomroll < enemychance + potionchance + npcchance + chestchance + trapchance)
                             {
                                 array[newx, newy, newz] = 10;
                             }
 
-                            if (temp2 >= enemychance + potionchance + npcchance + chestchance + trapchance)
+                            if (roomroll >= enemychance + potionchance + npcchance + chestchance + trapchance)
                             {
                                 array[newx, newy, newz] = 2;
                             }
@@ -230,7 +230,7 @@ namespace DandD_text_game
                     }
                     items++;
                 }
-                else { k++; }
+                else { failedattempts++; }
             }
             potionchance = oldpotionchance; enemychance = oldenemychance;
 
@@ -256,12 +256,12 @@ namespace DandD_text_game
             //Add hidden rooms
             if (MainMenu.selection == 3)
             {
-                int k2 = 0;
-                while (k2 < MainMenu.maxlevels)
+                int hiddenrooms = 0;
+                while (hiddenrooms < MainMenu.maxlevels)
                 {
                     int newx = r.Next(itemseperation, MainMenu.xmax - itemseperation); int newz = r.Next(itemseperation, MainMenu.zmax - itemseperation);
                     int newy = r.Next(0, MainMenu.maxlevels - 1);
-                    if (array[newx, newy, newz] == 12) { array[newx, newy, newz] = 11; k2++; }
+                    if (array[newx, newy, newz] == 12) { array[newx, newy, newz] = 11; hiddenrooms++; }
                 }
             }
 
@@ -361,18 +361,18 @@ namespace DandD_text_game
 
         public bool areaclear(int space, int x, int y, int z)
         {
-            int t = 0;
-            for (int i = x + space, i2 = z + space, i3 = x - space; i3 < i; i3++)
+            int blocked = 0;
+            for (int xend = x + space, zend = z + space, checkx = x - space; checkx < xend; checkx++)
             {
-                for (int k = z - space; k < i2; k++)
+                for (int checkz = z - space; checkz < zend; checkz++)
                 {
-                    if (array[i3, y, k] == 3 || array[i3, y, k] == 4 || array[i3, y, k] == 1 || array[i3, y, k] == 6)
+                    if (array[checkx, y, checkz] == 3 || array[checkx, y, checkz] == 4 || array[checkx, y, checkz] == 1 || array[checkx, y, checkz] == 6)
                     {
-                        t++;
+                        blocked++;
                     }
                 }
             }
-            if (t > 0) { return false; }
+            if (blocked > 0) { return false; }
             else { return true; }
         }
 
@@ -742,8 +742,8 @@ namespace DandD_text_game
                     }
                 }
 
-                bool temp = false;
-                while (!temp)
+                bool stairsplaced = false;
+                while (!stairsplaced)
                 {
                     int newx = r.Next(1, MainMenu.xmax - 1); int newz = r.Next(1, MainMenu.zmax - 1);
                     if (array[newx, y, newz] == 2)
@@ -751,12 +751,12 @@ namespace DandD_text_game
                         if (y < MainMenu.maxlevels - 2)
                         {
                             array[newx, y, newz] = 5; startpointx = newx; startpointz = newz; //down stairs
-                            temp = true;
+                            stairsplaced = true;
                         }
                         else
                         {
                             //This is the dragon level
-                            temp = true;
+                            stairsplaced = true;
                         }
                     }
                 }
@@ -780,15 +780,15 @@ namespace DandD_text_game
             }
 
             //Dragon spawn
-            bool temp2 = false;
-            while (!temp2)
+            bool dragonplaced = false;
+            while (!dragonplaced)
             {
                 int newx = r.Next(1, MainMenu.xmax - 1); int newz = r.Next(1, MainMenu.zmax - 1);
                 int newy = MainMenu.maxlevels - 2;
                 if (array[newx, newy, newz] == 2)
                 {
                     array[newx, newy, newz] = 7;
-                    temp2 = true;
+                    dragonplaced = true;
                 }
             }
 
@@ -815,49 +815,49 @@ namespace DandD_text_game
             int items = 0;
             int potions = 0;
             int enemies = 0;
-            int k = 0;
-            while (items < totalrooms - MainMenu.maxlevels && k < 100000)
+            int failedattempts = 0;
+            while (items < totalrooms - MainMenu.maxlevels && failedattempts < 100000)
             {
                 int newx = r.Next(itemseperation, MainMenu.xmax - itemseperation); int newz = r.Next(itemseperation, MainMenu.zmax - itemseperation);
                 int newy = r.Next(0, MainMenu.maxlevels - 1);
                 if (array[newx, newy, newz] == 2 && areaclear(itemseperation, newx, newy, newz))
                 {
-                    int temp = r.Next(0, 101);
+                    int roomroll = r.Next(0, 101);
 
-                    if (temp < potionchance) { array[newx, newy, newz] = 3; potions++; }
-                    if (temp >= potionchance && temp < enemychance + potionchance)
+                    if (roomroll < potionchance) { array[newx, newy, newz] = 3; potions++; }
+                    if (roomroll >= potionchance && roomroll < enemychance + potionchance)
                     {
-                        int r1 = r.Next(0, 100);
-                        if (r1 <= 50) { array[newx, newy, newz] = 4; }
-                        if (r1 > 50 && r1 < 75) { array[newx, newy, newz] = 40; }
-                        if (r1 >= 75) { array[newx, newy, newz] = 400; }
+                        int enemytype = r.Next(0, 100);
+                        if (enemytype <= 50) { array[newx, newy, newz] = 4; }
+                        if (enemytype > 50 && enemytype < 75) { array[newx, newy, newz] = 40; }
+                        if (enemytype >= 75) { array[newx, newy, newz] = 400; }
 
                         enemies++;
                     }
-                    if (temp >= enemychance + potionchance)
+                    if (roomroll >= enemychance + potionchance)
                     {
                         if (MainMenu.selection == 4)
                         {
-                            if (temp >= enemychance + potionchance && temp < enemychance + potionchance + npcchance)
+                            if (roomroll >= enemychance + potionchance && roomroll < enemychance + potionchance + npcchance)
                             {
-                                int r2 = r.Next(0, 100);
-                                if (r2 <= 33) { array[newx, newy, newz] = 9; }
-                                if (r2 > 33 && r2 <= 66) { array[newx, newy, newz] = 90; }
-                                if (r2 > 66) { array[newx, newy, newz] = 900; }
+                                int npctype = r.Next(0, 100);
+                                if (npctype <= 33) { array[newx, newy, newz] = 9; }
+                                if (npctype > 33 && npctype <= 66) { array[newx, newy, newz] = 90; }
+                                if (npctype > 66) { array[newx, newy, newz] = 900; }
                             }
-                            if (temp >= enemychance + potionchance + npcchance
-                                && temp < enemychance + potionchance + npcchance + chestchance)
+                            if (roomroll >= enemychance + potionchance + npcchance
+                                && roomroll < enemychance + potionchance + npcchance + chestchance)
                             {
                                 array[newx, newy, newz] = 8;
                             }
 
-                            if (temp >= enemychance + potionchance + npcchance + chestchance
-                                && temp < enemychance + potionchance + npcchance + chestchance + trapchance)
+                            if (roomroll >= enemychance + potionchance + npcchance + chestchance
+                                && roomroll < enemychance + potionchance + npcchance + chestchance + trapchance)
                             {
                                 array[newx, newy, newz] = 10;
                             }
 
-                            if (temp >= enemychance + potionchance + npcchance + chestchance + trapchance)
+                            if (roomroll >= enemychance + potionchance + npcchance + chestchance + trapchance)
                             {
                                 array[newx, newy, newz] = 2;
                             }
@@ -869,17 +869,17 @@ namespace DandD_text_game
                     }
                     items++;
                 }
-                else { k++; }
+                else { failedattempts++; }
             }
             potionchance = oldpotionchance; enemychance = oldenemychance;
 
             //Add hidden rooms
-            int k2 = 0;
-            while (k2 < MainMenu.maxlevels)
+            int hiddenrooms = 0;
+            while (hiddenrooms < MainMenu.maxlevels)
             {
                 int newx = r.Next(itemseperation, MainMenu.xmax - itemseperation); int newz = r.Next(itemseperation, MainMenu.zmax - itemseperation);
                 int newy = r.Next(0, MainMenu.maxlevels - 1);
-                if (array[newx, newy, newz] == 12) { array[newx, newy, newz] = 11; k2++; }
+                if (array[newx, newy, newz] == 12) { array[newx, newy, newz] = 11; hiddenrooms++; }
             }
 
             currenttextcursorposition = consolemessageheighttop;

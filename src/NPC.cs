@@ -263,10 +263,10 @@ namespace DandD_text_game
                         case 7:
                             bool inventory = false;
                             int inventoryselect = 0;
-                            int inventIntSize = 0;
+                            int inventorysize = 0;
                             while (inventory == false)
                             {
-                                inventIntSize = Player.inventorynames.Count;
+                                inventorysize = Player.inventorynames.Count;
                                 Console.Clear();
                                 if (Player.inventorynames.Count < 1)
                                 {
@@ -297,7 +297,7 @@ namespace DandD_text_game
                                 if (inventoryinput.Key == ConsoleKey.DownArrow)
                                 {
                                     inventoryselect++;
-                                    if (inventoryselect > inventIntSize - 1)
+                                    if (inventoryselect > inventorysize - 1)
                                         inventoryselect = 0;
                                 }
 
@@ -305,7 +305,7 @@ namespace DandD_text_game
                                 {
                                     inventoryselect--;
                                     if (inventoryselect < 0)
-                                        inventoryselect = inventIntSize - 1;
+                                        inventoryselect = inventorysize - 1;
                                 }
                                 if (inventoryinput.Key == ConsoleKey.Enter)
                                 {

@@ -73,12 +73,12 @@ namespace DandD_text_game
         public static void DisplayInventory()
         {//This function displays the players inventory and alows them to browse it aswell as equip stuff.
 
-            Boolean i = false;
+            Boolean closed = false;
             int selected = 0;
             int listsize = inventorynames.Count;
             
 
-            while (i == false)
+            while (closed == false)
             {
                 Console.Clear();
                 if (inventorynames.Count < 1)
@@ -218,11 +218,11 @@ namespace DandD_text_game
                 
                 if (keys.Key == ConsoleKey.I || keys.Key ==ConsoleKey.Escape )
                 {//Opens and closes the inventory.
-                    i = true;
+                    closed = true;
                 }
 
 
-            }//While i
+            }//While closed
             
             Console.Clear();
             Game.drawlevel();

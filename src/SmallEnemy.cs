@@ -201,15 +201,15 @@ namespace DandD_text_game
                 enemyHealth -= Player.Attack();
                 if (enemyHealth <= 0)
                     break;
-                int enemyhitchance = random.Next(0, attackdammage);
+                int enemydamage = random.Next(0, attackdammage);
                 if (MainMenu.selection == 3 || MainMenu.selection == 4)
-                    enemyhitchance -= Player.defense / 10;
-                if (enemyhitchance > 0)
+                    enemydamage -= Player.defense / 10;
+                if (enemydamage > 0)
                 {
                     Console.SetCursorPosition(0, Game.currenttextcursorposition);
                     Game.setcoursorpositionfortext(1);
-                    Console.WriteLine("Enemy deals " + enemyhitchance + " damage to you.");
-                    Player.health -= enemyhitchance;
+                    Console.WriteLine("Enemy deals " + enemydamage + " damage to you.");
+                    Player.health -= enemydamage;
                 }
                 else
                 {
