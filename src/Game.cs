@@ -452,7 +452,7 @@ namespace DandD_text_game
                             {
                                 if (z != 0 && z != MainMenu.zmax - 1)
                                 {
-				    if (trippy == true) { MainMenu.Nw(" ", 1, true); }
+				    if (trippy == true) { MainMenu.Writecoloured(" ", 1, true); }
                                     else
                                     {
                                         if (Player.positiony >= MainMenu.maxlevels - 2)

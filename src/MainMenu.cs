@@ -3,7 +3,7 @@
  * setup that other game code calls into. startmessage redraws the whole screen on every keypress:
  * a DarkRed framed backdrop or, in matrix mode, random character columns from drawmatrixlines,
  * then a block-letter title and five menu labels. It returns only on Enter, leaving the pick in
- * the static selection field. Every coloured character goes through Nw, which steps the shared
+ * the static selection field. Every coloured character goes through Writecoloured, which steps the shared
  * colournumber through six colours one character at a time unless Game.trippy is off, so the
  * title's colours shift between redraws. Help ends by redrawing the level through Game.drawlevel,
  * and customdifficulty asks for levels, rooms, potion chance and enemy chance in that order, using
@@ -17,7 +17,7 @@ namespace DandD_text_game
     /// <summary>
     /// Keeps its menu state in static fields so other code can read the last pick and settings
     /// without holding an instance; startmessage, drawmatrixlines and customdifficulty still need
-    /// an instance, while Quit, Nw and Help are static.
+    /// an instance, while Quit, Writecoloured and Help are static.
     /// </summary>
     class MainMenu
     {
@@ -44,24 +44,24 @@ namespace DandD_text_game
         public static int xmax = 20;
         public static int zmax = 60;
         /// <summary>
-        /// Position in Nw's six-step colour cycle, 1 Blue through 6 Magenta. It lives outside Nw so
+        /// Position in Writecoloured's six-step colour cycle, 1 Blue through 6 Magenta. It lives outside Writecoloured so
         /// the cycle carries on from one call and one redraw to the next instead of restarting at
         /// Blue.
         /// </summary>
         public static int colournumber = 1;
         /// <summary>
         /// True while the random-character background is on; toggled with M in startmessage, it
-        /// makes startmessage call drawmatrixlines instead of printing the framed art, and makes Nw
+        /// makes startmessage call drawmatrixlines instead of printing the framed art, and makes Writecoloured
         /// print a random character for every "@" and use DarkGreen when Game.trippy is off.
         /// </summary>
         public static bool matrix = false;
         /// <summary>
         /// Single shared generator for the column heights in drawmatrixlines and the random
-        /// characters in Nw.
+        /// characters in Writecoloured.
         /// </summary>
         private static Random rnd = new Random();
         /// <summary>
-        /// Fills the screen edges with random-height columns of "@" cells, which Nw turns into
+        /// Fills the screen edges with random-height columns of "@" cells, which Writecoloured turns into
         /// random characters in matrix mode. A first pass grows columns upward from row 44 and a
         /// second grows them downward from row 9, keeping the middle columns short so they stay
         /// clear of the menu labels on rows 15 to 35.
@@ -90,7 +90,7 @@ namespace DandD_text_game
                 while (count2 > 44 - random)
                 {
                     Console.SetCursorPosition(count, count2);
-                    Nw("@", 1, false);
+                    Writecoloured("@", 1, false);
                     count2--;
                 }
                 count++;
@@ -114,7 +114,7 @@ namespace DandD_text_game
                 while (count2 < 9 + random)
                 {
                     Console.SetCursorPosition(count, count2);
-                    Nw("@", 1, false);
+                    Writecoloured("@", 1, false);
                     count2++;
                 }
                 count++;
@@ -141,7 +141,7 @@ namespace DandD_text_game
                 else
                 {
                     // The framed art is printed with plain WriteLine calls in DarkRed, so it does
-                    // not go through Nw and takes no part in the colour cycle.
+                    // not go through Writecoloured and takes no part in the colour cycle.
                     Console.ForegroundColor = ConsoleColor.DarkRed;
                     Console.WriteLine(" ");
                     Console.WriteLine(" ");
@@ -185,222 +185,222 @@ namespace DandD_text_game
                     Console.WriteLine("                  | _/    V             ))          V    \\_ |");
                     Console.WriteLine("                  |/      `            //           '      \\|");
                     Console.WriteLine("                  `                    V                    '");
-                    // Colour is reset before the title so the block letters below start from Nw's
+                    // Colour is reset before the title so the block letters below start from Writecoloured's
                     // colours rather than DarkRed.
                     Console.ResetColor();
                     Console.SetCursorPosition(0, 0);
                 }
                 // This line break moves the title down to row 1. Each of the seven title rows
-                // below alternates Nw calls for a run of spaces and a run of "#" blocks; the true
+                // below alternates Writecoloured calls for a run of spaces and a run of "#" blocks; the true
                 // flag gives each block a background matching its foreground so the cell is filled
                 // in one colour, while the spaces leave the background alone.
                 Console.WriteLine(" ");
-                 Nw(" ", 5,false);
-                 Nw("#", 2,true);
-                 Nw(" ", 5,false);
-                 Nw("#", 2,true);
-                 Nw(" ", 4,false);
-                 Nw("#", 3,true);
-                 Nw(" ", 4,false);
-                 Nw("#", 4,true);
-                 Nw(" ", 1,false);
-                 Nw("#", 2,true);
-                 Nw(" ", 4, false);
-                 Nw("#", 2, true);
-                 Nw(" ", 4, false);
-                 Nw("#", 2, true);
-                 Nw(" ", 5, false);
-                 Nw("#", 2, true);
-                 Nw(" ", 1, false);
-                 Nw("#", 8, true);
-                 Nw(" ", 1, false);
-                 Nw("#", 2, true);
-                 Nw(" ", 4, false);
-                 Nw("#", 2, true);
-                 Nw(" ", 1, false);
-                 Nw("#", 2, true);
-                 Nw(" ", 5, false);
-                 Nw("#", 2, true);
+                 Writecoloured(" ", 5,false);
+                 Writecoloured("#", 2,true);
+                 Writecoloured(" ", 5,false);
+                 Writecoloured("#", 2,true);
+                 Writecoloured(" ", 4,false);
+                 Writecoloured("#", 3,true);
+                 Writecoloured(" ", 4,false);
+                 Writecoloured("#", 4,true);
+                 Writecoloured(" ", 1,false);
+                 Writecoloured("#", 2,true);
+                 Writecoloured(" ", 4, false);
+                 Writecoloured("#", 2, true);
+                 Writecoloured(" ", 4, false);
+                 Writecoloured("#", 2, true);
+                 Writecoloured(" ", 5, false);
+                 Writecoloured("#", 2, true);
+                 Writecoloured(" ", 1, false);
+                 Writecoloured("#", 8, true);
+                 Writecoloured(" ", 1, false);
+                 Writecoloured("#", 2, true);
+                 Writecoloured(" ", 4, false);
+                 Writecoloured("#", 2, true);
+                 Writecoloured(" ", 1, false);
+                 Writecoloured("#", 2, true);
+                 Writecoloured(" ", 5, false);
+                 Writecoloured("#", 2, true);
                 // Ends a title row; the rows must stay in this order because each one starts on
                 // the line below the previous one.
                 Console.WriteLine(" ");
-                Nw(" ", 5, false);
-                Nw("#", 3, true);
-                Nw(" ", 3, false);
-                Nw("#", 3, true);
-                Nw(" ", 3, false);
-                Nw("#", 2, true);
-                Nw(" ", 1, false);
-                Nw("#", 2, true);
-                Nw(" ", 4, false);
-                Nw("#", 2, true);
-                Nw(" ", 2, false);
-                Nw("#", 3, true);
-                Nw(" ", 3, false);
-                Nw("#", 2, true);
-                Nw(" ", 4, false);
-                Nw("#", 3, true);
-                Nw(" ", 3, false);
-                Nw("#", 3, true);
-                Nw(" ", 1, false);
-                Nw("#", 2, true);
-                Nw(" ", 7, false);
-                Nw("#", 3, true);
-                Nw(" ", 3, false);
-                Nw("#", 2, true);
-                Nw(" ", 1, false);
-                Nw("#", 2, true);
-                Nw(" ", 5, false);
-                Nw("#", 2, true);
+                Writecoloured(" ", 5, false);
+                Writecoloured("#", 3, true);
+                Writecoloured(" ", 3, false);
+                Writecoloured("#", 3, true);
+                Writecoloured(" ", 3, false);
+                Writecoloured("#", 2, true);
+                Writecoloured(" ", 1, false);
+                Writecoloured("#", 2, true);
+                Writecoloured(" ", 4, false);
+                Writecoloured("#", 2, true);
+                Writecoloured(" ", 2, false);
+                Writecoloured("#", 3, true);
+                Writecoloured(" ", 3, false);
+                Writecoloured("#", 2, true);
+                Writecoloured(" ", 4, false);
+                Writecoloured("#", 3, true);
+                Writecoloured(" ", 3, false);
+                Writecoloured("#", 3, true);
+                Writecoloured(" ", 1, false);
+                Writecoloured("#", 2, true);
+                Writecoloured(" ", 7, false);
+                Writecoloured("#", 3, true);
+                Writecoloured(" ", 3, false);
+                Writecoloured("#", 2, true);
+                Writecoloured(" ", 1, false);
+                Writecoloured("#", 2, true);
+                Writecoloured(" ", 5, false);
+                Writecoloured("#", 2, true);
                 Console.WriteLine(" ");
-                Nw(" ", 5, false);
-                Nw("#", 4, true);
-                Nw(" ", 1, false);
-                Nw("#", 4, true);
-                Nw(" ", 2, false);
-                Nw("#", 2, true);
-                Nw(" ", 3, false);
-                Nw("#", 2, true);
-                Nw(" ", 3, false);
-                Nw("#", 2, true);
-                Nw(" ", 2, false);
-                Nw("#", 4, true);
-                Nw(" ", 2, false);
-                Nw("#", 2, true);
-                Nw(" ", 4, false);
-                Nw("#", 4, true);
-                Nw(" ", 1, false);
-                Nw("#", 4, true);
-                Nw(" ", 1, false);
-                Nw("#", 2, true);
-                Nw(" ", 7, false);
-                Nw("#", 4, true);
-                Nw(" ", 2, false);
-                Nw("#", 2, true);
-                Nw(" ", 1, false);
-                Nw("#", 2, true);
-                Nw(" ", 5, false);
-                Nw("#", 2, true);
+                Writecoloured(" ", 5, false);
+                Writecoloured("#", 4, true);
+                Writecoloured(" ", 1, false);
+                Writecoloured("#", 4, true);
+                Writecoloured(" ", 2, false);
+                Writecoloured("#", 2, true);
+                Writecoloured(" ", 3, false);
+                Writecoloured("#", 2, true);
+                Writecoloured(" ", 3, false);
+                Writecoloured("#", 2, true);
+                Writecoloured(" ", 2, false);
+                Writecoloured("#", 4, true);
+                Writecoloured(" ", 2, false);
+                Writecoloured("#", 2, true);
+                Writecoloured(" ", 4, false);
+                Writecoloured("#", 4, true);
+                Writecoloured(" ", 1, false);
+                Writecoloured("#", 4, true);
+                Writecoloured(" ", 1, false);
+                Writecoloured("#", 2, true);
+                Writecoloured(" ", 7, false);
+                Writecoloured("#", 4, true);
+                Writecoloured(" ", 2, false);
+                Writecoloured("#", 2, true);
+                Writecoloured(" ", 1, false);
+                Writecoloured("#", 2, true);
+                Writecoloured(" ", 5, false);
+                Writecoloured("#", 2, true);
                 Console.WriteLine(" ");
-                Nw(" ", 5, false);
-                Nw("#", 2, true);
-                Nw(" ", 1, false);
-                Nw("#", 3, true);
-                Nw(" ", 1, false);
-                Nw("#", 2, true);
-                Nw(" ", 1, false);
-                Nw("#", 2, true);
-                Nw(" ", 5, false);
-                Nw("#", 2, true);
-                Nw(" ", 2, false);
-                Nw("#", 2, true);
-                Nw(" ", 2, false);
-                Nw("#", 2, true);
-                Nw(" ", 1, false);
-                Nw("#", 2, true);
-                Nw(" ", 1, false);
-                Nw("#", 2, true);
-                Nw(" ", 4, false);
-                Nw("#", 2, true);
-                Nw(" ", 1, false);
-                Nw("#", 3, true);
-                Nw(" ", 1, false);
-                Nw("#", 2, true);
-                Nw(" ", 1, false);
-                Nw("#", 6, true);
-                Nw(" ", 3, false);
-                Nw("#", 2, true);
-                Nw(" ", 1, false);
-                Nw("#", 2, true);
-                Nw(" ", 1, false);
-                Nw("#", 2, true);
-                Nw(" ", 1, false);
-                Nw("#", 2, true);
-                Nw(" ", 5, false);
-                Nw("#", 2, true);
+                Writecoloured(" ", 5, false);
+                Writecoloured("#", 2, true);
+                Writecoloured(" ", 1, false);
+                Writecoloured("#", 3, true);
+                Writecoloured(" ", 1, false);
+                Writecoloured("#", 2, true);
+                Writecoloured(" ", 1, false);
+                Writecoloured("#", 2, true);
+                Writecoloured(" ", 5, false);
+                Writecoloured("#", 2, true);
+                Writecoloured(" ", 2, false);
+                Writecoloured("#", 2, true);
+                Writecoloured(" ", 2, false);
+                Writecoloured("#", 2, true);
+                Writecoloured(" ", 1, false);
+                Writecoloured("#", 2, true);
+                Writecoloured(" ", 1, false);
+                Writecoloured("#", 2, true);
+                Writecoloured(" ", 4, false);
+                Writecoloured("#", 2, true);
+                Writecoloured(" ", 1, false);
+                Writecoloured("#", 3, true);
+                Writecoloured(" ", 1, false);
+                Writecoloured("#", 2, true);
+                Writecoloured(" ", 1, false);
+                Writecoloured("#", 6, true);
+                Writecoloured(" ", 3, false);
+                Writecoloured("#", 2, true);
+                Writecoloured(" ", 1, false);
+                Writecoloured("#", 2, true);
+                Writecoloured(" ", 1, false);
+                Writecoloured("#", 2, true);
+                Writecoloured(" ", 1, false);
+                Writecoloured("#", 2, true);
+                Writecoloured(" ", 5, false);
+                Writecoloured("#", 2, true);
                 Console.WriteLine(" ");
-                Nw(" ", 5, false);
-                Nw("#", 2, true);
-                Nw(" ", 5, false);
-                Nw("#", 2, true);
-                Nw(" ", 1, false);
-                Nw("#", 9, true);
-                Nw(" ", 2, false);
-                Nw("#", 2, true);
-                Nw(" ", 2, false);
-                Nw("#", 2, true);
-                Nw(" ", 2, false);
-                Nw("#", 4, true);
-                Nw(" ", 4, false);
-                Nw("#", 2, true);
-                Nw(" ", 5, false);
-                Nw("#", 2, true);
-                Nw(" ", 1, false);
-                Nw("#", 2, true);
-                Nw(" ", 7, false);
-                Nw("#", 2, true);
-                Nw(" ", 2, false);
-                Nw("#", 4, true);
-                Nw(" ", 1, false);
-                Nw("#", 2, true);
-                Nw(" ", 5, false);
-                Nw("#", 2, true);
+                Writecoloured(" ", 5, false);
+                Writecoloured("#", 2, true);
+                Writecoloured(" ", 5, false);
+                Writecoloured("#", 2, true);
+                Writecoloured(" ", 1, false);
+                Writecoloured("#", 9, true);
+                Writecoloured(" ", 2, false);
+                Writecoloured("#", 2, true);
+                Writecoloured(" ", 2, false);
+                Writecoloured("#", 2, true);
+                Writecoloured(" ", 2, false);
+                Writecoloured("#", 4, true);
+                Writecoloured(" ", 4, false);
+                Writecoloured("#", 2, true);
+                Writecoloured(" ", 5, false);
+                Writecoloured("#", 2, true);
+                Writecoloured(" ", 1, false);
+                Writecoloured("#", 2, true);
+                Writecoloured(" ", 7, false);
+                Writecoloured("#", 2, true);
+                Writecoloured(" ", 2, false);
+                Writecoloured("#", 4, true);
+                Writecoloured(" ", 1, false);
+                Writecoloured("#", 2, true);
+                Writecoloured(" ", 5, false);
+                Writecoloured("#", 2, true);
                 Console.WriteLine(" ");
-                Nw(" ", 5, false);
-                Nw("#", 2, true);
-                Nw(" ", 5, false);
-                Nw("#", 2, true);
-                Nw(" ", 1, false);
-                Nw("#", 2, true);
-                Nw(" ", 5, false);
-                Nw("#", 2, true);
-                Nw(" ", 2, false);
-                Nw("#", 2, true);
-                Nw(" ", 2, false);
-                Nw("#", 2, true);
-                Nw(" ", 3, false);
-                Nw("#", 3, true);
-                Nw(" ", 4, false);
-                Nw("#", 2, true);
-                Nw(" ", 5, false);
-                Nw("#", 2, true);
-                Nw(" ", 1, false);
-                Nw("#", 2, true);
-                Nw(" ", 7, false);
-                Nw("#", 2, true);
-                Nw(" ", 3, false);
-                Nw("#", 3, true);
-                Nw(" ", 1, false);
-                Nw("#", 2, true);
-                Nw(" ", 5, false);
-                Nw("#", 2, true);
+                Writecoloured(" ", 5, false);
+                Writecoloured("#", 2, true);
+                Writecoloured(" ", 5, false);
+                Writecoloured("#", 2, true);
+                Writecoloured(" ", 1, false);
+                Writecoloured("#", 2, true);
+                Writecoloured(" ", 5, false);
+                Writecoloured("#", 2, true);
+                Writecoloured(" ", 2, false);
+                Writecoloured("#", 2, true);
+                Writecoloured(" ", 2, false);
+                Writecoloured("#", 2, true);
+                Writecoloured(" ", 3, false);
+                Writecoloured("#", 3, true);
+                Writecoloured(" ", 4, false);
+                Writecoloured("#", 2, true);
+                Writecoloured(" ", 5, false);
+                Writecoloured("#", 2, true);
+                Writecoloured(" ", 1, false);
+                Writecoloured("#", 2, true);
+                Writecoloured(" ", 7, false);
+                Writecoloured("#", 2, true);
+                Writecoloured(" ", 3, false);
+                Writecoloured("#", 3, true);
+                Writecoloured(" ", 1, false);
+                Writecoloured("#", 2, true);
+                Writecoloured(" ", 5, false);
+                Writecoloured("#", 2, true);
                 Console.WriteLine(" ");
-                Nw(" ", 5, false);
-                Nw("#", 2, true);
-                Nw(" ", 5, false);
-                Nw("#", 2, true);
-                Nw(" ", 1, false);
-                Nw("#", 2, true);
-                Nw(" ", 5, false);
-                Nw("#", 2, true);
-                Nw(" ", 1, false);
-                Nw("#", 4, true);
-                Nw(" ", 1, false);
-                Nw("#", 2, true);
-                Nw(" ", 4, false);
-                Nw("#", 2, true);
-                Nw(" ", 4, false);
-                Nw("#", 2, true);
-                Nw(" ", 5, false);
-                Nw("#", 2, true);
-                Nw(" ", 1, false);
-                Nw("#", 8, true);
-                Nw(" ", 1, false);
-                Nw("#", 2, true);
-                Nw(" ", 4, false);
-                Nw("#", 2, true);
-                Nw(" ", 2, false);
-                Nw("#", 7, true);
+                Writecoloured(" ", 5, false);
+                Writecoloured("#", 2, true);
+                Writecoloured(" ", 5, false);
+                Writecoloured("#", 2, true);
+                Writecoloured(" ", 1, false);
+                Writecoloured("#", 2, true);
+                Writecoloured(" ", 5, false);
+                Writecoloured("#", 2, true);
+                Writecoloured(" ", 1, false);
+                Writecoloured("#", 4, true);
+                Writecoloured(" ", 1, false);
+                Writecoloured("#", 2, true);
+                Writecoloured(" ", 4, false);
+                Writecoloured("#", 2, true);
+                Writecoloured(" ", 4, false);
+                Writecoloured("#", 2, true);
+                Writecoloured(" ", 5, false);
+                Writecoloured("#", 2, true);
+                Writecoloured(" ", 1, false);
+                Writecoloured("#", 8, true);
+                Writecoloured(" ", 1, false);
+                Writecoloured("#", 2, true);
+                Writecoloured(" ", 4, false);
+                Writecoloured("#", 2, true);
+                Writecoloured(" ", 2, false);
+                Writecoloured("#", 7, true);
 
                 Console.WriteLine(" ");
                 // Divider on row 8, just above row 9 where drawmatrixlines starts its top columns.
@@ -409,23 +409,23 @@ namespace DandD_text_game
                 // apart from row 15 to row 35; the starting columns differ so labels of different
                 // lengths look centred.
                 Console.SetCursorPosition(38, 15);
-                // The selected label is written one character at a time through Nw so each letter
+                // The selected label is written one character at a time through Writecoloured so each letter
                 // takes the next colour in the cycle; unselected labels use one WriteLine in the
                 // default colour.
-                if (selection == 1) { Nw("P",1,false); Nw("l", 1,false); Nw("a",1,false); Nw("y",1,false); Nw(":",1,false); }
+                if (selection == 1) { Writecoloured("P",1,false); Writecoloured("l", 1,false); Writecoloured("a",1,false); Writecoloured("y",1,false); Writecoloured(":",1,false); }
                 else { Console.WriteLine("Play:"); }
                 Console.SetCursorPosition(36, 20); 
-                if (selection == 2) { Nw("O", 1, false); Nw("p", 1, false); Nw("t", 1, false); Nw("i", 1, false); Nw("o", 1, false); Nw("n", 1, false); Nw("s", 1, false); Nw(":",1,false); }
+                if (selection == 2) { Writecoloured("O", 1, false); Writecoloured("p", 1, false); Writecoloured("t", 1, false); Writecoloured("i", 1, false); Writecoloured("o", 1, false); Writecoloured("n", 1, false); Writecoloured("s", 1, false); Writecoloured(":",1,false); }
                 else { Console.WriteLine("Options:"); }
                 Console.SetCursorPosition(33, 25);
-                if (selection == 3) { Nw("E", 1, false); Nw("x", 1, false); Nw("t", 1, false); Nw("e", 1, false); Nw("n", 1, false); Nw("d", 1, false); Nw("e", 1, false); Nw("d", 1, false); Nw(" ", 1, false); Nw("M", 1, false); Nw("o", 1, false); Nw("d", 1, false); Nw("e", 1, false); Nw(":", 1, false); }
+                if (selection == 3) { Writecoloured("E", 1, false); Writecoloured("x", 1, false); Writecoloured("t", 1, false); Writecoloured("e", 1, false); Writecoloured("n", 1, false); Writecoloured("d", 1, false); Writecoloured("e", 1, false); Writecoloured("d", 1, false); Writecoloured(" ", 1, false); Writecoloured("M", 1, false); Writecoloured("o", 1, false); Writecoloured("d", 1, false); Writecoloured("e", 1, false); Writecoloured(":", 1, false); }
                 else { Console.WriteLine("Extended Mode:"); }
                 Console.SetCursorPosition(32, 30);
-                if (selection == 4) { Nw("E", 1, false); Nw("x", 1, false); Nw("t", 1, false); Nw("e", 1, false); Nw("n", 1, false); Nw("d", 1, false); Nw("e", 1, false); Nw("d", 1, false); Nw(" ", 1, false); Nw("M", 1, false); Nw("o", 1, false); Nw("d", 1, false); Nw("e", 1, false); Nw(" ", 1, false); Nw("2", 1, false); Nw(":", 1, false); }
+                if (selection == 4) { Writecoloured("E", 1, false); Writecoloured("x", 1, false); Writecoloured("t", 1, false); Writecoloured("e", 1, false); Writecoloured("n", 1, false); Writecoloured("d", 1, false); Writecoloured("e", 1, false); Writecoloured("d", 1, false); Writecoloured(" ", 1, false); Writecoloured("M", 1, false); Writecoloured("o", 1, false); Writecoloured("d", 1, false); Writecoloured("e", 1, false); Writecoloured(" ", 1, false); Writecoloured("2", 1, false); Writecoloured(":", 1, false); }
                 else { Console.WriteLine("Extended Mode 2:"); }
                 Console.SetCursorPosition(37, 35);
                
-                if (selection == 5) { Nw("Q", 1, false); Nw("u", 1, false); Nw("i", 1, false); Nw("t", 1, false); Nw(":", 1, false); }
+                if (selection == 5) { Writecoloured("Q", 1, false); Writecoloured("u", 1, false); Writecoloured("i", 1, false); Writecoloured("t", 1, false); Writecoloured(":", 1, false); }
                 else { Console.WriteLine("Quit:"); }
                 // Blocks until a key is pressed; keys other than T, M, the arrows and Enter change
                 // nothing and only lead to a redraw on the next pass.
@@ -484,12 +484,12 @@ namespace DandD_text_game
         }
         /// <summary>
         /// Writes key length times, choosing the colour per character rather than per call: each
-        /// character takes the colour at colournumber and advances it, so Nw("#", 4, true) starting
+        /// character takes the colour at colournumber and advances it, so Writecoloured("#", 4, true) starting
         /// at 1 prints blue, cyan, green and yellow blocks and leaves colournumber at 5. With
         /// Game.trippy off the colour is fixed, red on black or dark green in matrix mode, but the
         /// cycle still advances.
         /// </summary>
-        public static void Nw(String key, int length,bool BackGround)//this method changes the colour text is printed so that it can be written with a retro "trippy" console sign.
+        public static void Writecoloured(String key, int length,bool BackGround)//this method changes the colour text is printed so that it can be written with a retro "trippy" console sign.
             //also makes it so that the trippy mode can be applied easily to an app, just call this method instead of console.write
         {
             for (int count = 0; count <length; count++)
